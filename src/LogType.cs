@@ -8,5 +8,7 @@ namespace DataCapture_MA
         Receive = 1,
 
         PushMes = 2,
+
+        Error = 3,
     }
 }

@@ -2,7 +2,6 @@ using AutoMapper;
 using DataCapture_MA;
 using DataCapture_MA.Entity;
 using DataCapture_MA.Model;
-using WZ.Useful;
 
 namespace DataCapture_MA.AutoMapperConfig
 {
@@ -15,7 +14,7 @@ namespace DataCapture_MA.AutoMapperConfig
         public MapperConfiguration()
         {
             CreateMap<MessageAnalysis, RobotInfo>();
-            CreateMap<MessageAnalysis, EquipmentOtherInfoForMes>();
+            CreateMap<MessageAnalysis, ParamForMes>();
         }
     }
 }

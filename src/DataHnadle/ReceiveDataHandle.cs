@@ -2,6 +2,7 @@ using AutoMapper;
 using DataCapture_MA.Const;
 using DataCapture_MA.Entity;
 using DataCapture_MA.log4Net;
+using DataCapture_MA.Mes;
 using DataCapture_MA.Model;
 using Newtonsoft.Json;
 using System;
@@ -61,7 +62,7 @@ namespace DataCapture_MA.DataHnadle
                         Log4NetHelper.WriteErrorLog(LogType.PushMes, "推送设备报警信息失败停止推送");
                         break;
                     }
-                    MesResult pushRes = MesApiHelper.PushEquipmentWarning(messageAnalysis);
+                    MesResult pushRes = MesApiRequest.PushEquipmentWarning(messageAnalysis);
                     // Only a non-null result with statusCode 0 counts as success. Any other code,
                     // or null, is retried.
                     if (pushRes != null && pushRes.statusCode == 0)
@@ -101,7 +102,7 @@ namespace DataCapture_MA.DataHnadle
                         Log4NetHelper.WriteErrorLog(LogType.PushMes, "推送设备状态信息失败停止推送");
                         break;
                     }
-                    MesResult pushRes = MesApiHelper.PushEquipmentStatus(messageAnalysis);
+                    MesResult pushRes = MesApiRequest.PushEquipmentStatus(messageAnalysis);
                     if (pushRes != null && pushRes.statusCode == 0)
                     {
                         Log4NetHelper.WriteInfoLog(LogType.PushMes, "推送设备状态消息至mes成功，返回：" + JsonConvert.SerializeObject(pushRes));
@@ -138,7 +139,7 @@ namespace DataCapture_MA.DataHnadle
                         Log4NetHelper.WriteErrorLog(LogType.PushMes, "推送设备信息失败停止推送");
                         break;
                     }
-                    MesResult pushRes = MesApiHelper.PushEquipmentInfo(messageAnalysis);
+                    MesResult pushRes = MesApiRequest.PushEquipmentInfo(messageAnalysis);
                     if (pushRes != null && pushRes.statusCode == 0)
                     {
                         Log4NetHelper.WriteInfoLog(LogType.PushMes, "推送设备消息至mes成功，返回：" + JsonConvert.SerializeObject(pushRes));
