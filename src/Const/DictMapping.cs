@@ -36,7 +36,7 @@ namespace DataCapture_MA.Const
             { "MODE_OP", "RobotMode" },
             { "ROB_STOPPED", "RobotStop" },
             { "OV_PRO", "ProgrameSpeed" },
-            { "POS_ACT", "MotorLocation" },
+            { "POS_ACT", "TcpCoordinate" },
             { "CPUUSAGE_%", "CpuAvailabeRate" },
             { "RAMUSAGE_MB", "MemerySpace" },
             { "KDO_ACT", "HandActivate" },
