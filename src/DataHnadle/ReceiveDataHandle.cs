@@ -219,11 +219,14 @@ namespace DataCapture_MA.DataHnadle
                     var warnings = WarningInfoHandle(errMsg);
                     messageAnalysis.Warnings = warnings;
                     Log4NetHelper.WriteInfoLog(LogType.Receive, "报警信息：" + JsonConvert.SerializeObject(warnings));
+                    Task.Run(() => SendWarnForMes(messageAnalysis));
                 }
 
                 // The save runs on a pool thread and is not awaited. This method returns before
                 // the row is written, and save errors are only logged inside SaveDataForSqlite.
                 Task.Run(() => SaveDataForSqlite(messageAnalysis));
+                Task.Run(() => SendEquipmentStatusForMes(messageAnalysis));
+                Task.Run(() => SendEquipmentInfoForMes(messageAnalysis));
             }
             catch (Exception ex)
             {
