@@ -308,7 +308,7 @@ namespace DataCapture_MA.DataHnadle
                     // WarningCache still records the raw value.
                     if (dictRes != null)
                     {
-                        warningInfo.WarningContent = dictRes.WarningContent.Trim();
+                        warningInfo.WarningContent = dictRes.WarningContent?.Trim();
                         warningInfo.WarningCode = dictRes.WarningCode;
                     }
                     warningInfo.WarningCache = errCatch;

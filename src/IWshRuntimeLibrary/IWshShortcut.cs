@@ -21,11 +21,7 @@ namespace IWshRuntimeLibrary
             [System.Runtime.InteropServices.DispId(0)] 
             get; }
         
-        /// <summary>
-        /// Property changes reach the shortcut file only when Save is called.
-        /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispId(2001)]
-        void Save();
+        void _VtblGap1_9();
         
         /// <summary>
         /// Declaration order fixes the vtable slots and DispIds fix dispatch calls. Reordering or
@@ -44,6 +40,8 @@ namespace IWshRuntimeLibrary
             set; 
         }
         
+        void _VtblGap2_2();
+
         [System.Runtime.InteropServices.DispId(1007)]
         
         string WorkingDirectory { 
@@ -56,5 +54,13 @@ namespace IWshRuntimeLibrary
             [param: System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] 
             set; 
         }
+
+        void _VtblGap3_1();
+
+        /// <summary>
+        /// Property changes reach the shortcut file only when Save is called.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall), System.Runtime.InteropServices.DispId(2001)]
+        void Save();
     }
 }

@@ -1,3 +1,4 @@
+using DataCapture_MA.Const;
 using DataCapture_MA.DataHnadle;
 using DataCapture_MA.Entity;
 using DataCapture_MA.log4Net;
@@ -69,6 +70,11 @@ namespace DataCapture_MA.Tests
             Assert.Equal("9999", capped[1].WarningCache);
             Assert.Null(capped[1].WarningCode);
             Assert.Null(capped[1].WarningContent);
+
+            CacheWarningDict.WarningDict["7"] = new CacheWarningDict.WarnContenAndCode { WarningCode = "E0007" };
+            var noContent = Warnings(NewSerial(), "<ENUMBER>1</ENUMBER><MSGBUF[1].NR>7</MSGBUF[1].NR>");
+            Assert.Equal("E0007", noContent[0].WarningCode);
+            Assert.Null(noContent[0].WarningContent);
         }
 
         [Fact]
