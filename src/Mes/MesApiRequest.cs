@@ -36,8 +36,7 @@ namespace DataCapture_MA.Mes
             // No headers are sent and recording is off by default, so these calls never write to
             // the request record table. A null result means the reply was empty or deserialized to
             // null.
-            var result = HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, warningApi, input, null);
-            return result;
+            return HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, warningApi, input, null);
         }
 
         /// <summary>
@@ -48,8 +47,7 @@ namespace DataCapture_MA.Mes
         /// <returns></returns>
         public static MesResult PushEquipmentStatus<T>(T input)
         {
-            var result = HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, equipmentStatusApi, input, null);
-            return result;
+            return HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, equipmentStatusApi, input, null);
         }
 
         /// <summary>
@@ -60,8 +58,7 @@ namespace DataCapture_MA.Mes
         /// <returns></returns>
         public static MesResult PushEquipmentInfo<T>(T input)
         {
-            var result = HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, equipmentInfoApi, input, null);
-            return result;
+            return HttpRequesHelper.PostHttpRequest<T, MesResult>(mesHost, equipmentInfoApi, input, null);
         }
     }
 }
