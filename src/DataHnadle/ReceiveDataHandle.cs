@@ -20,7 +20,7 @@ namespace DataCapture_MA.DataHnadle
         /// A new DbModel is used per call so that concurrent Task.Run saves never share a context.
         /// Failures are logged and swallowed, so the record is lost without being retried.
         /// </summary>
-        public static void SaveDataForSqlite(MessageAnalysis messageAnalysis)
+        public static void SaveDataForDatabase(MessageAnalysis messageAnalysis)
         {
             try
             {
@@ -223,8 +223,8 @@ namespace DataCapture_MA.DataHnadle
                 }
 
                 // The save runs on a pool thread and is not awaited. This method returns before
-                // the row is written, and save errors are only logged inside SaveDataForSqlite.
-                Task.Run(() => SaveDataForSqlite(messageAnalysis));
+                // the row is written, and save errors are only logged inside SaveDataForDatabase.
+                Task.Run(() => SaveDataForDatabase(messageAnalysis));
                 Task.Run(() => SendEquipmentStatusForMes(messageAnalysis));
                 Task.Run(() => SendEquipmentInfoForMes(messageAnalysis));
             }
