@@ -24,11 +24,11 @@ namespace DataCapture_MA.DataHnadle
                         // Unix seconds, like CreateStamp: now 1,700,000,000 gives 1,697,408,000,
                         // thirty days of 86,400 s earlier.
                         long beforeMonth = DateTimeOffset.Now.AddDays(-30).ToUnixTimeSeconds();
-                        var countRobotInfo = db.RobotInfo.Where(x =>
+                        var expiredRobotInfo = db.RobotInfo.Where(x =>
                         x.CreateStamp < beforeMonth).ToList();
-                        if (countRobotInfo.Count > 0)
+                        if (expiredRobotInfo.Count > 0)
                         {
-                            db.RemoveRange(countRobotInfo);
+                            db.RemoveRange(expiredRobotInfo);
                             db.SaveChanges();
                         }
                     }
